@@ -19,6 +19,7 @@ namespace Menu
         public void Show()
         {
             gameObject.SetActive(true);
+            GameManager.Link.ChangeGameStatus(GameManager.eGameStatus.Menu);
         }
 
         /// <summary>

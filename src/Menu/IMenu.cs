@@ -1,0 +1,8 @@
+namespace Menu
+{
+    public interface IMenu
+    {
+        void Show();
+        void Hide();
+    }
+}
