@@ -17,7 +17,7 @@ namespace Menu
         {
             gameObject.SetActive(true);
             GameManager.Link.ChangeGameStatus(GameManager.eGameStatus.Menu);
-            txtRoundNum.text = "Round " + LevelManager.Link.GetActualRound().ToString();
+            txtRoundNum.text = "Round " + LevelManager.Link.GetActualRound();
             updateItems();
         }
 
@@ -53,10 +53,8 @@ namespace Menu
 
         public string GetItemName(ItemManager.eItemList item)
         {
-            string s = item.ToString();
             // A value written as A_B is shown as "A B".
-            string res = s.Replace('_', ' ');
-            return res;
+            return item.ToString().Replace('_', ' ');
         }
 
         /// <summary>
