@@ -145,6 +145,7 @@ public struct Vector3
 public struct Quaternion
 {
     public Quaternion(float x, float y, float z, float w) { }
+    public static Quaternion identity => new(0f, 0f, 0f, 1f);
 }
 
 public static class Mathf

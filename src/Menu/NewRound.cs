@@ -37,7 +37,7 @@ namespace Menu
 
             for (int n = 0; n < items.Count; n++)
             {
-                GameObject obj = Instantiate(prefabItem, Vector3.zero, new Quaternion(0f, 0f, 0f, 1f), trsItemsContainer);
+                GameObject obj = Instantiate(prefabItem, Vector3.zero, Quaternion.identity, trsItemsContainer);
 
                 obj.transform.SetParent(trsItemsContainer);
                 // The item prefab must have descendants tagged Icon and Name, or these lookups
